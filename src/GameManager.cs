@@ -134,7 +134,7 @@ public class GameManager : MonoBehaviour
         coinsCounter.text = coins.ToString();
         InstantiatePlayer();
         CheckMaxDistance();
-	
+        isGameStarted = true;
 	}
 	void InstantiatePlayer()
 	{
@@ -153,8 +153,8 @@ public class GameManager : MonoBehaviour
 		RCC_CarControllerV3 rcc = player.GetComponent<RCC_CarControllerV3>();
 		rcc.minEngineRPM = data.vehiclesData[vehicleIndex].engineValues.minRPM;
 		rcc.maxEngineRPM = data.vehiclesData[vehicleIndex].engineValues.maxRpm;
-		rcc.engineTorque = data.vehiclesData[vehicleIndex].engineValues.brakeTorque;
-		rcc.brakeTorque = data.vehiclesData[vehicleIndex].engineValues.minRPM;
+		rcc.engineTorque = data.vehiclesData[vehicleIndex].engineValues.engineTorque;
+		rcc.brakeTorque = data.vehiclesData[vehicleIndex].engineValues.brakeTorque;
 		rcc.maxspeed = data.vehiclesData[vehicleIndex].engineValues.maxSpeed;
 	}
 	void SetEnvoirnment()
@@ -269,6 +269,11 @@ public class GameManager : MonoBehaviour
         string timeSet = string.Format("{0:D2} : {1:D2}",  time.Minutes, time.Seconds);
         gameOverObjects.levelTimeText.text = timeSet;
         isGameOver = true;
+        if (cond == GameOverCondition.LEVEL_COMPLETED)
+        {
+            isLevelCompleted = true;
+            data.levels[levelIndex].isLevelCompleted = true;
+        }
         SaveGameAtGameOver();
         if (cond != GameOverCondition.FELL_DOWN)
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Unlocks the first unlockedLevels buttons; levelButton must have at least that many entries.
+/// Unlocks the buttons of the unlocked levels; levelButton must have an entry for each level.
 /// </summary>
 public class LevelSelectionScript : MonoBehaviour
 {
@@ -11,36 +11,34 @@ public class LevelSelectionScript : MonoBehaviour
 	public static int levelNumber;
 	public GameObject vehicleSelectionPanel;
 	public GameObject loading;
-	int unlockedLevels;
 	PlayerData data;
 	void Awake()
 	{
 		data = DataManager.instance.Load();
 		levelNumber = 0;
-		unlockedLevels = data.unlockedLevel;
 		SetLocks();
 	}
 	void SetLocks()
 	{
-		for (int i = 0; i < unlockedLevels; i++)
+		for (int i = 0; i < data.levels.Count; i++)
 		{
-			levelButton[i].interactable = true;
+			levelButton[i].interactable = data.levels[i].islevelUnlocked;
 		}
 	}
 	/// <summary>
-	/// Stores the chosen level in a static so it survives into the vehicle selection panel.
+	/// Keeps the chosen level in a static and hands it to the vehicle selection panel, which buys or plays it.
 	/// </summary>
 	public void SetLevelNumber(int levelNo)
 	{
 		levelNumber = levelNo;
 		gameObject.SetActive(false);
 		vehicleSelectionPanel.SetActive(true);
+		VehicleSelectionScript.instance.currentLevel = levelNo;
 	}
 	public void PlayLevel()
 	{
 		loading.SetActive(true);
-		// WaitForLoad is given null and calls SetActive on it after one second.
-		StartCoroutine(WaitForLoad(null));
+		StartCoroutine(WaitForLoad(vehicleSelectionPanel));
 	}
 	IEnumerator WaitForLoad(GameObject toSetActiveTrue)
 	{
