@@ -81,7 +81,7 @@ public class MainMenu : MonoBehaviour
 
 	public void ShowAdMob()
 	{
-		
+		AdmobScript.instance.ShowInterstital();
 	}
 	public void ExitDialogYesButton()
 	{

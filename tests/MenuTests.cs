@@ -32,13 +32,16 @@ public class MenuTests : GameTest
     [Fact]
     public void PlayOpensTheLevelSelectionWithAdsOnlyWhileNotPaid()
     {
+        int ads = AdmobScript.instance.interstitialsShown;
         MainMenu.instance.PlayButtonClick();
         Assert.True(MainMenu.instance.levelSelectionPanel.activeSelf);
         Assert.True(AdmobScript.instance.bannerHidden);
+        Assert.Equal(ads + 1, AdmobScript.instance.interstitialsShown);
         AdmobScript.instance.bannerHidden = false;
         PlayerPrefs.SetInt("INapp", 1);
         MainMenu.instance.PlayButtonClick();
         Assert.False(AdmobScript.instance.bannerHidden);
+        Assert.Equal(ads + 1, AdmobScript.instance.interstitialsShown);
     }
 
     [Fact]

@@ -8,6 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+#pragma warning disable CS0660, CS0661 // equality stays by reference; == only adds Unity's destroyed-is-null
     public class Object
     {
         internal bool destroyed;
