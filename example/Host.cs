@@ -18,6 +18,7 @@ public static class Host
     }
 
     public static RCC_CarControllerV3 Player => GameObject.FindGameObjectsWithTag("Player")[0].GetComponent<RCC_CarControllerV3>();
+    public static RCC_CarControllerV3 Ghost => GameObject.FindGameObjectsWithTag("Ghost")[0].GetComponent<RCC_CarControllerV3>();
 
     public static void Start() => SceneManager.LoadScene(0);
 

@@ -34,7 +34,7 @@ public static class Program
         Host.Player.gasInput = 1;
         Host.Run(5);
         Show("Driving: coins and fuel picked up");
-        Console.WriteLine("    Ghost car at " + GameObject.FindGameObjectsWithTag("Ghost")[0].transform.position);
+        Console.WriteLine("    Ghost car at " + Host.Ghost.transform.position);
         Host.Run(6);
         Show("Finish");
         GameManager.instance.Home();

@@ -19,7 +19,7 @@ public class GamePlayTests : GameTest
         RCC_CarControllerV3 car = Host.Player;
         Assert.Equal(150, car.transform.position.x);
         Assert.Equal((800f, 7000f, 1500f, 2000f, 120f), (car.minEngineRPM, car.maxEngineRPM, car.engineTorque, car.brakeTorque, car.maxspeed));
-        Assert.Equal(153, Ghost.transform.position.x);
+        Assert.Equal(153, Host.Ghost.transform.position.x);
         Assert.Same(car.transform.GetChild(0), Camera.main.GetComponent<SmoothFollowCSharp>().target);
         Assert.True(game.levelInfo[3].levelPath.activeInHierarchy);
         Assert.True(game.isGameStarted);
@@ -142,8 +142,8 @@ public class GamePlayTests : GameTest
         GameManager game = Race();
         Host.Run(1);
         Assert.Equal(Saved.levels[0].levelMission[3].inputs.gasInput, game.inputData.gasInput);
-        Assert.Equal(1, Ghost.gasInput);
-        Assert.InRange(Ghost.transform.position.z, 8, 11);
+        Assert.Equal(1, Host.Ghost.gasInput);
+        Assert.InRange(Host.Ghost.transform.position.z, 8, 11);
     }
 
     [Fact]

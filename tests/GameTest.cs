@@ -36,7 +36,6 @@ public abstract class GameTest
     protected static string Scene => SceneManager.GetActiveScene().name;
     protected static PlayerData Saved => DataManager.instance.Load();
     protected static GameObject Find(string name) => Object.FindObjectsOfType<GameObject>(true).FirstOrDefault(g => g.name == name);
-    protected static RCC_CarControllerV3 Ghost => GameObject.FindGameObjectsWithTag("Ghost")[0].GetComponent<RCC_CarControllerV3>();
 
     protected static void ChangeSave(Action<PlayerData> change)
     {

@@ -96,9 +96,9 @@ public class RuleTests : GameTest
     public void TheGhostPicksNothingUp()
     {
         GameManager game = Race();
-        Ghost.gasInput = 1;
+        Host.Ghost.gasInput = 1;
         Host.Run(11);
-        Assert.True(Ghost.transform.position.z > 100);
+        Assert.True(Host.Ghost.transform.position.z > 100);
         Assert.Equal("0", game.coinsCounter.text);
         Assert.False(game.isGameOver);
         Assert.True(GameObject.FindGameObjectsWithTag("coins10").Length == 1);
