@@ -41,6 +41,7 @@ public class DestroyVehicle : MonoBehaviour
                     // "Destroy" collider.
                     Destruction(other.contacts[0].point);
                     isDestroyed = true;
+                    break;
                 }
             }
         }

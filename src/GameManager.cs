@@ -240,7 +240,10 @@ public class GameManager : MonoBehaviour
     }
 	public void Home()
 	{
-        UnityAdsHelper.ShowAd();
+        if (PlayerPrefs.GetInt("INapp") == 0)
+        {
+            UnityAdsHelper.ShowAd();
+        }
 		SceneManager.LoadScene("MainMenu");
 	}
 	#region Level Completed
@@ -299,7 +302,10 @@ public class GameManager : MonoBehaviour
     {
       
             isGameOver = true;
-            AdmobScript.instance.ShowInterstital();
+            if (PlayerPrefs.GetInt("INapp") == 0)
+            {
+                AdmobScript.instance.ShowInterstital();
+            }
             gameOverObjects.gameOverCondtinText.text = "Level Completed";
             // Only levels 0 to 5 unlock the next one, so data.levels needs at least 7 entries.
             if (levelIndex < 6)
@@ -325,7 +331,10 @@ public class GameManager : MonoBehaviour
         charcter1.SetActive(false);
         charcter2.SetActive(false);
         charcter3.SetActive(false);
-        AdmobScript.instance.ShowInterstital();
+        if (PlayerPrefs.GetInt("INapp") == 0)
+        {
+            AdmobScript.instance.ShowInterstital();
+        }
         gameOverObjects.gameOverCondtinText.text = "Vehicle Destroyed";
 
     }
@@ -397,7 +406,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     void SaveGameAtGameOver()
     {
-        data.levels[levelIndex].maxDistance = distance;
+        if ((float)distance > data.levels[levelIndex].maxDistance)
+        {
+            data.levels[levelIndex].maxDistance = distance;
+        }
      
         LevelsMissionScript missionData = new LevelsMissionScript();
        
@@ -418,7 +430,7 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            if ((float)distance >= (float)data.levels[levelIndex].levelMission[i].distance && (float)levelTime <= (float)data.levels[levelIndex].levelMission[i].missionTime)
+            if ((float)distance >= (float)data.levels[levelIndex].levelMission[i].distance && (float)levelTime <= (float)data.levels[levelIndex].levelMission[i].missionTime && (float)distance >= (float)data.levels[levelIndex].maxDistance)
             {
                 data.levels[levelIndex].maxDistance = distance;
                 data.levels[levelIndex].inputs = VehicleInputManager.instance.Inputs();

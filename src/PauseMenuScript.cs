@@ -8,8 +8,7 @@ public class PauseMenuScript : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, so pausing repeats while it is down.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             PauseButton();
         }
@@ -30,7 +29,10 @@ public class PauseMenuScript : MonoBehaviour
     public void PauseButton()
     {
         GameManager.instance.isPause = true;
-        UnityAdsHelper.ShowAd();
+        if (PlayerPrefs.GetInt("INapp") == 0)
+        {
+            UnityAdsHelper.ShowAd();
+        }
         Time.timeScale = 0;
         pausePanel.SetActive(true);
     }

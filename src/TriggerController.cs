@@ -79,8 +79,7 @@ public class TriggerController : MonoBehaviour
 
         }
       
-        // && binds before ||, so gas starts the particles even after game over.
-        if (rcc.gasInput>0||rcc.brakeInput>0 && !GameManager.instance.isGameOver)
+        if ((rcc.gasInput>0||rcc.brakeInput>0) && !GameManager.instance.isGameOver)
         {
             // Returns from the whole FixedUpdate when no particles are set, which skips no later
             // step.

@@ -316,10 +316,7 @@ public class VehicleSelectionScript : MonoBehaviour
         {
             loading.SetActive(true);
             levelIndex = currentLevel;
-            // GetInt returns 0 for a missing key, so loading starts by default. Any other value
-            // shows the loading panel without starting a load here.
-            if (PlayerPrefs.GetInt("INapp") == 0)
-                StartCoroutine(LoadGame());
+            StartCoroutine(LoadGame());
         }
         else
         {

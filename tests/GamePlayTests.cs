@@ -93,7 +93,7 @@ public class GamePlayTests : GameTest
         Assert.Null(car.GetComponent<RCC_CarControllerV3>());
         Assert.All(car.transform.GetComponentsInChildren<WheelCollider>(), w => Assert.False(w.gameObject.activeSelf || w.GetComponent<RCC_WheelCollider>() != null));
         Assert.Equal(2, Object.FindObjectsOfType<Rigidbody>().Count(r => r.CompareTag("DeAttach") && r.transform.parent == null));
-        Assert.NotNull(Find("Explosion(Clone)"));
+        Assert.Single(Object.FindObjectsOfType<GameObject>(), g => g.name == "Explosion(Clone)");
         Assert.Equal("Vehicle Destroyed", game.gameOverObjects.gameOverCondtinText.text);
         Assert.False(game.charcter.activeSelf);
         Host.Run(2.1f);
@@ -144,6 +144,10 @@ public class GamePlayTests : GameTest
         Assert.Equal(Saved.levels[0].levelMission[3].inputs.gasInput, game.inputData.gasInput);
         Assert.Equal(1, Host.Ghost.gasInput);
         Assert.InRange(Host.Ghost.transform.position.z, 8, 11);
+        float best = Saved.levels[0].maxDistance;
+        Drive(4.5f);
+        Crash();
+        Assert.Equal(best, Saved.levels[0].maxDistance);
     }
 
     [Fact]
@@ -181,14 +185,32 @@ public class GamePlayTests : GameTest
         pause.ResumeButton();
         Assert.Equal((1f, false, false), (Time.timeScale, game.isPause, pause.pausePanel.activeSelf));
         Input.held.Add(KeyCode.Escape);
-        Host.Frame();
+        Input.down.Add(KeyCode.Escape);
+        Host.Run(0.3f);
         Assert.True(game.isPause);
+        Assert.Equal(ads + 2, UnityAdsHelper.shown);
         Input.held.Clear();
         pause.Restart();
         Host.Frame();
         Assert.Equal("GamePlay", Scene);
         Assert.NotSame(game, GameManager.instance);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void APaidPlayerRacesWithoutAds()
+    {
+        PlayerPrefs.SetInt("INapp", 1);
+        int ads = UnityAdsHelper.shown, interstitials = AdmobScript.instance.interstitialsShown;
+        GameManager game = Race();
+        Scenes.pauseMenu.PauseButton();
+        Scenes.pauseMenu.ResumeButton();
+        Drive(10);
+        game.Home();
+        game = Race();
+        Crash();
+        game.Home();
+        Assert.Equal((ads, interstitials), (UnityAdsHelper.shown, AdmobScript.instance.interstitialsShown));
     }
 
     [Fact]

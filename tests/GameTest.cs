@@ -75,11 +75,12 @@ public abstract class GameTest
         Host.Frame();
     }
 
-    /// <summary>The car's "Destroy" collider hits something, as physics would report it.</summary>
+    /// <summary>The car's "Destroy" collider hits something at two points, as physics would report it.</summary>
     protected static void Crash()
     {
         GameObject car = Host.Player.gameObject;
         Collider roof = car.transform.GetComponentsInChildren<Collider>().First(c => c.name == "Destroy");
-        car.SendMessage("OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = roof.transform.position, thisCollider = roof } } });
+        ContactPoint contact = new ContactPoint { point = roof.transform.position, thisCollider = roof };
+        car.SendMessage("OnCollisionEnter", new Collision { contacts = new[] { contact, contact } });
     }
 }
