@@ -12,7 +12,6 @@ public class DestroyVehicle : MonoBehaviour
     public GameObject [] deAttachObject;
     RCC_CarControllerV3 rcc;
     bool isDestroyed;
-    Vector3 contactPoint;
     public List<GameObject> Temp = new List<GameObject>();
     // Start is called before the first frame update
     void Start()

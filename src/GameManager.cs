@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour
     int vehicleIndex;
     [HideInInspector]
     public bool isLevelCompleted;
-    int playerPosition, position;
+    int position;
     [HideInInspector]
     public int coins;
   
@@ -70,7 +70,6 @@ public class GameManager : MonoBehaviour
    [HideInInspector]
     public List<LevelInfoScript> levelInfo = new List<LevelInfoScript>();
     int levelIndex=6;
-    string path;
     public GameOver gameOverObjects;
     public int envoirnmentIndex;
     public GameObject coinsSprites;
@@ -110,8 +109,7 @@ public class GameManager : MonoBehaviour
 	// Update is called every frame, if the MonoBehaviour is enabled
 	void Update()
     {
-        // A single & still works here because both sides are bool; it just evaluates both.
-        if (!isGameOver&&!isPause&isGameStarted)
+        if (!isGameOver&&!isPause&&isGameStarted)
         {
             CalculateFuel();
             CalculateDistance();
@@ -143,7 +141,7 @@ public class GameManager : MonoBehaviour
 		player = spawnedVehicle.transform;
 		// Must run after player is assigned, since it reads the controller from player.
 		AssignValues();
-		GameObject ghostVehicle = Instantiate(ghostVehciles[vehicleIndex], levelInfo[levelIndex].ghostPlayerStartingPoint.position, levelInfo[levelIndex].ghostPlayerStartingPoint.rotation);
+		Instantiate(ghostVehciles[vehicleIndex], levelInfo[levelIndex].ghostPlayerStartingPoint.position, levelInfo[levelIndex].ghostPlayerStartingPoint.rotation);
 		smoothFollow.target =player.GetChild(0);
         levelInfo[levelIndex].levelPath.transform.parent.gameObject.SetActive(true);
         levelInfo[levelIndex].levelPath.SetActive(true);
@@ -224,14 +222,14 @@ public class GameManager : MonoBehaviour
         {
             for (int i = 0; i < data.levels[levelIndex].levelMission.Count; i++)
             {
-                if ((float)data.levels[levelIndex].levelMission[i].distance >= (float)data.levels[levelIndex].maxDistance)
+                if (data.levels[levelIndex].levelMission[i].distance >= data.levels[levelIndex].maxDistance)
                 {
                     maxDistance = data.levels[levelIndex].levelMission[i].distance;
                     inputData = data.levels[levelIndex].levelMission[i].inputs;
                 }
                 else
                 {
-                    maxDistance = (float)data.levels[levelIndex].maxDistance;
+                    maxDistance = data.levels[levelIndex].maxDistance;
                     inputData = data.levels[levelIndex].inputs;
                 }
             }
@@ -364,8 +362,8 @@ public class GameManager : MonoBehaviour
             position = 0;
         }
         //For Time in Last Postion
-            TimeSpan time1 = TimeSpan.FromSeconds((int)data.levels[levelIndex].levelMission[2].missionTime);
-            gameOverObjects.positionText[2].text = string.Format("{0:D2} : {1:D2}", time1.Minutes, time1.Seconds);
+            TimeSpan lastPositionTime = TimeSpan.FromSeconds((int)data.levels[levelIndex].levelMission[2].missionTime);
+            gameOverObjects.positionText[2].text = string.Format("{0:D2} : {1:D2}", lastPositionTime.Minutes, lastPositionTime.Seconds);
         //For current position
             TimeSpan time = TimeSpan.FromSeconds((int)data.levels[levelIndex].levelMission[3].missionTime);
          if(data.levels[levelIndex].isLevelCompleted)
@@ -406,7 +404,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     void SaveGameAtGameOver()
     {
-        if ((float)distance > data.levels[levelIndex].maxDistance)
+        if (distance > data.levels[levelIndex].maxDistance)
         {
             data.levels[levelIndex].maxDistance = distance;
         }
@@ -422,7 +420,7 @@ public class GameManager : MonoBehaviour
         {
             data.levels[levelIndex].levelMission.Add(missionData);
         }
-        else if ((float)distance >= data.levels[levelIndex].levelMission[3].distance || ((float)levelTime < data.levels[levelIndex].levelMission[3].missionTime && isLevelCompleted == true))
+        else if (distance >= data.levels[levelIndex].levelMission[3].distance || (levelTime < data.levels[levelIndex].levelMission[3].missionTime && isLevelCompleted == true))
         {
             data.levels[levelIndex].levelMission[3] = missionData;
         }
@@ -430,7 +428,7 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            if ((float)distance >= (float)data.levels[levelIndex].levelMission[i].distance && (float)levelTime <= (float)data.levels[levelIndex].levelMission[i].missionTime && (float)distance >= (float)data.levels[levelIndex].maxDistance)
+            if (distance >= data.levels[levelIndex].levelMission[i].distance && levelTime <= data.levels[levelIndex].levelMission[i].missionTime && distance >= data.levels[levelIndex].maxDistance)
             {
                 data.levels[levelIndex].maxDistance = distance;
                 data.levels[levelIndex].inputs = VehicleInputManager.instance.Inputs();
